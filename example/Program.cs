@@ -11,10 +11,10 @@ public static class Example
     {
         Engine.NewScene();
         var ball = new GameObject("Ball", false);
-        ball.transform.localScale = new Vector3(.5f, .5f, 1);
+        ball.transform.localScale = new Vector3(.5f, .5f);
         ball.AddComponent<Collider2D>();
         var paddle = new GameObject("Paddle", false) { tag = "Paddle" };
-        paddle.transform.localScale = new Vector3(.5f, 2, 1);
+        paddle.transform.localScale = new Vector3(.5f, 2);
         paddle.AddComponent<Collider2D>();
         var manager = new GameObject("GameManager").AddComponent<GameManager>();
         manager.ball = ball.AddComponent<Ball>();
