@@ -42,8 +42,8 @@ public class Paddle : MonoBehaviour
     {
         // For example, full axis input at 60 fps moves 1 * 0.0167 * 15, about 0.25 units per
         // frame.
-        horizontalMove = Input.GetAxis(input + "x") * Time.deltaTime * speed;
-        verticalMove = Input.GetAxis(input + "y") * Time.deltaTime * speed;
+        horizontalMove = Input.GetAxis(input + "y") * Time.deltaTime * speed;
+        verticalMove = Input.GetAxis(input + "x") * Time.deltaTime * speed;
 
         // Blocking only movement toward a wall that has been reached still lets the paddle move
         // back away from it.
