@@ -32,7 +32,8 @@ public static class Example
             var pair = axis.Split('=');
             Input.axes[pair[0]] = float.Parse(pair[1], CultureInfo.InvariantCulture);
         }
-        for (int frame = 0; frame < float.Parse(args[0], CultureInfo.InvariantCulture) * 60; frame++)
+        int frames = (int)(float.Parse(args[0], CultureInfo.InvariantCulture) * 60);
+        for (int frame = 0; frame < frames; frame++)
         {
             Engine.Frame();
             if (frame % 30 == 29)
