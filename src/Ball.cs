@@ -75,8 +75,7 @@ public class Ball : MonoBehaviour
     {
         if (Random.Range(0, 2) < 1)
         {
-            direction.x = -direction.y;
-            direction.y = -direction.x;
+            direction = new Vector2(-direction.y, -direction.x);
         }
         speed = 10f;
     }

@@ -40,18 +40,25 @@ public class GameTests
     [Fact]
     public void ServesAfterOneAndAHalfSeconds()
     {
-        Engine.Frame(90);
-        Assert.Equal(new Vector3(0, 0), ball.position);
-        Engine.Frame();
-        Assert.Equal(step, Math.Abs(ball.position.x), 4);
-        Assert.Equal(step, ball.position.y, 4);
+        // Each serve keeps the heading or mirrors it across y = -x, so x stays equal to y.
+        for (int serve = 0; serve < 10; serve++)
+        {
+            Engine.Frame(90);
+            Assert.Equal(new Vector3(0, 0), ball.position);
+            Engine.Frame();
+            Assert.Equal(step, Math.Abs(ball.position.x), 4);
+            Assert.Equal(ball.position.x, ball.position.y, 4);
+            ball.position = new Vector2(Math.Sign(ball.position.x) * 8.6f, 3);
+            Engine.Frame();
+        }
     }
 
     [Fact]
     public void TurnsOnceAtTheTopAndTheBottom()
     {
         Engine.Frame(91);
-        foreach (int wall in new[] { 1, -1 })
+        int up = Math.Sign(ball.position.y);
+        foreach (int wall in new[] { up, -up })
         {
             // Deep in the margin, heading for the wall: it turns, and stays turned while inside.
             ball.position = new Vector2(0, wall * 4.98f);
