@@ -9,8 +9,8 @@ public class Paddle : MonoBehaviour
     private float width;
     private string input;
     public bool isRight;
-    private float horizontalMove;
     private float verticalMove;
+    private float horizontalMove;
     void Start()
     {
         height = this.transform.localScale.y;
@@ -42,29 +42,29 @@ public class Paddle : MonoBehaviour
     {
         // For example, full axis input at 60 fps moves 1 * 0.0167 * 15, about 0.25 units per
         // frame.
-        horizontalMove = Input.GetAxis(input + "y") * Time.deltaTime * speed;
-        verticalMove = Input.GetAxis(input + "x") * Time.deltaTime * speed;
+        verticalMove = Input.GetAxis(input + "y") * Time.deltaTime * speed;
+        horizontalMove = Input.GetAxis(input + "x") * Time.deltaTime * speed;
 
         // Blocking only movement toward a wall that has been reached still lets the paddle move
         // back away from it.
-        if (transform.position.y < GameManager.bottomLeft.y + height / 2f && horizontalMove < 0) {
-            horizontalMove = 0;
-        }
-        if (transform.position.y > GameManager.topRight.y - height / 2f  && horizontalMove > 0) {
-            horizontalMove = 0;
-        }
-        if (transform.position.x < GameManager.bottomLeft.x + width && verticalMove < 0)
-        {
+        if (transform.position.y < GameManager.bottomLeft.y + height / 2f && verticalMove < 0) {
             verticalMove = 0;
         }
-        if (transform.position.x > GameManager.topRight.x - width && verticalMove > 0)
-        {
+        if (transform.position.y > GameManager.topRight.y - height / 2f  && verticalMove > 0) {
             verticalMove = 0;
+        }
+        if (transform.position.x < GameManager.bottomLeft.x + width && horizontalMove < 0)
+        {
+            horizontalMove = 0;
+        }
+        if (transform.position.x > GameManager.topRight.x - width && horizontalMove > 0)
+        {
+            horizontalMove = 0;
         }
         // The y-axis amount moves the paddle along Vector2.up, and the x-axis amount along
         // Vector2.right.
-        transform.Translate(horizontalMove * Vector2.up);
-        transform.Translate(verticalMove * Vector2.right);
+        transform.Translate(verticalMove * Vector2.up);
+        transform.Translate(horizontalMove * Vector2.right);
     }
     
 }
