@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
         // These are the world-space screen corners that Ball and Paddle use as walls. Init reads
         // them, so they must be set before the paddles are placed.
         bottomLeft = Camera.main.ScreenToWorldPoint(Vector2.zero);
-        topRight = Camera.main.ScreenToWorldPoint((new Vector2(Screen.width, Screen.height)));
+        topRight = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
 
         Ball ball = Instantiate(this.ball);
         Paddle paddleR = Instantiate(this.paddle);
