@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
         bottomLeft = Camera.main.ScreenToWorldPoint(Vector2.zero);
         topRight = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, Screen.height));
 
-        Ball ball = Instantiate(this.ball);
+        Instantiate(this.ball);
         Paddle paddleR = Instantiate(this.paddle);
         Paddle paddleL = Instantiate(this.paddle);
         // Both paddles come from one prefab. Only Init tells them apart as right or left.
